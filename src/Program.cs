@@ -25,6 +25,7 @@ namespace Disk_Scrubber
         {
             var appdata = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             ApplicationLocation = Path.Combine(appdata, "BrabeDor\\DiskScrubber\\");
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             Settings = UserSettings.Load();
             Statistic = Statistics.Load();
             Statistic.ProductInfo = Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(0, 5);
