@@ -1346,8 +1346,8 @@ namespace Disk_Scrubber
             // 
             // drivesBindingSource1
             // 
-            this.drivesBindingSource1.DataMember = "Drives";
             this.drivesBindingSource1.DataSource = this.drives1BindingSource;
+            this.drivesBindingSource1.DataMember = "Drives";
             // 
             // drives1BindingSource
             // 
