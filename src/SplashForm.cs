@@ -67,6 +67,12 @@ namespace Disk_Scrubber
             // A thread created this way is a foreground thread by default, so it keeps the process
             // alive until its message loop and the wait after it finish.
             thread.Start();
+            // Under Mono, libgdiplus draws text on one thread at a time: the caller builds the main
+            // window only once the splash has drawn its version text.
+            while (!_hasBeenShown)
+            {
+                Thread.Sleep(50);
+            }
         }
         /// <summary>
         /// Set in SelectBitmap's finally block once rendering has been attempted. ShowForm polls it
