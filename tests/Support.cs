@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Disk_Scrubber;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DiskScrubber.Tests
+{
+    /// <summary>
+    /// Sets the program up as Program.Main does, in a data folder of its own, and drives its forms.
+    /// </summary>
+    internal static class App
+    {
+        public static readonly string Root = Path.Combine(Path.GetTempPath(), "ds-tests-" + Guid.NewGuid().ToString("N"));
+        public static readonly string ServerDir = Path.Combine(Root, "server");
+
+        static App()
+        {
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
+            Environment.SetEnvironmentVariable("BRABEDOR_SERVER_DIR", ServerDir);
+            Environment.SetEnvironmentVariable("BRABEDOR_UPDATE_URL", "http://localhost:1/");
+            Environment.SetEnvironmentVariable("CIPHER_STANDIN_BYTES", (6 * 1024 * 1024).ToString());
+        }
+
+        /// <summary>A fresh data folder with Settings and Statistic loaded from it, as Main loads them.</summary>
+        public static string Start()
+        {
+            var appdata = Path.Combine(Root, Guid.NewGuid().ToString("N"));
+            Program.ApplicationLocation = Path.Combine(appdata, "BrabeDor\\DiskScrubber\\");
+            Program.Settings = UserSettings.Load();
+            Program.Statistic = Statistics.Load();
+            return Path.Combine(appdata, "BrabeDor", "DiskScrubber");
+        }
+
+        /// <summary>Shows the splash and the main window as Main does, answering the trial notice.</summary>
+        public static Disk_Scrubber.DiskScrubber OpenMain()
+        {
+            typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            SplashForm.ShowSplashScreen();
+            Until(() => typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) != null, "the splash");
+            var form = new Disk_Scrubber.DiskScrubber();
+            if (!Program.Settings.ValidKey)
+                OnDialog<DemoNotice>(notice => Click(notice, "kryptonButton3"));
+            form.Show();
+            Until(() => Field<Timer>(form, "redrawTimer").Enabled, "the end of Load");
+            return form;
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            var method = target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Single(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try
+            {
+                return method.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>Raises a control's or menu item's Click handler as a click does.</summary>
+        public static void Click(object form, string field)
+        {
+            var sender = form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var perform = sender.GetType().GetMethod("PerformClick", Type.EmptyTypes);
+            if (perform != null)
+                perform.Invoke(sender, null);
+            else
+                sender.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(sender, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Pumps this thread's messages until the condition holds; fails after two minutes.</summary>
+        public static void Until(Func<bool> condition, string what)
+        {
+            var end = DateTime.UtcNow.AddMinutes(2);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("waiting for " + what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>When a form of type T opens on this thread (a modal dialog), acts on it once.</summary>
+        public static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null)
+                    return;
+                timer.Dispose();
+                act(dialog);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Closes the next Message box and gives its text.</summary>
+        public static Func<string> NextMessage()
+        {
+            string text = null;
+            OnDialog<Disk_Scrubber.Message>(m =>
+            {
+                text = Field<Control>(m, "txtMessage").Text;
+                m.Close();
+            });
+            return () => text;
+        }
+    }
+}
