@@ -32,9 +32,10 @@ namespace DiskScrubber.Tests
             return App.Field<Control>(_form, label).Text;
         }
 
-        private void UntilEnded()
+        /// <summary>The output thread sets the final percentage last, once the scrub has ended.</summary>
+        private void UntilEndedAt(double percent)
         {
-            App.Until(() => !_drive.WipeInfo.IsWiping && _drive.WipeInfo.WipeTotalPercent > 0, "the scrub to end");
+            App.Until(() => !_drive.WipeInfo.IsWiping && _drive.WipeInfo.WipeTotalPercent == percent, "the scrub to end at " + percent + "%");
         }
 
         [Fact]
@@ -44,7 +45,7 @@ namespace DiskScrubber.Tests
             App.Until(() => _drive.WipeInfo.CurrentWipePass == 1, "the first pass");
             App.Call(_form, "Timer1Tick", null, EventArgs.Empty);
             Assert.Equal("Writing 0's to free space", Text("lblOperation"));
-            App.Until(() => !_drive.WipeInfo.IsWiping, "the end");
+            UntilEndedAt(100d);
             App.Call(_form, "Timer1Tick", null, EventArgs.Empty);
 
             Assert.Equal("100%", Text("lblComplete"));
@@ -60,9 +61,8 @@ namespace DiskScrubber.Tests
             App.Field<Timer>(_form, "redrawTimer").Stop();
             App.Click(_form, "btnStart");
             App.Until(() => _drive.WipeInfo.CurrentWipePass == 1, "the first pass");
-            UntilEnded();
+            UntilEndedAt(33d);
 
-            Assert.Equal(33d, _drive.WipeInfo.WipeTotalPercent);
             Assert.Equal("Trial Version - terminated after 1st pass", _drive.Status);
             Assert.False(Directory.Exists("/EFSTMPWP"));
         }
@@ -73,9 +73,8 @@ namespace DiskScrubber.Tests
             Program.Settings.ValidKey = true;
             App.Click(_form, "btnWipe2");
             App.Until(() => _drive.WipeInfo.CurrentWipePass == 2, "the second pass");
-            UntilEnded();
+            UntilEndedAt(100d);
 
-            Assert.Equal(100d, _drive.WipeInfo.WipeTotalPercent);
             Assert.Equal(3, _drive.WipeInfo.CurrentWipePass);
         }
 
