@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ComponentFactory.Krypton.Ribbon;
 using ComponentFactory.Krypton.Toolkit;
 using Disk_Scrubber;
 using Disk_Scrubber.DriveSpace;
@@ -42,7 +43,8 @@ namespace DiskScrubber.Tests
         public void TheTrialShowsInTheTitleAndTheLicenceButtons()
         {
             Assert.EndsWith(" - Trial Version", _form.Text);
-            Assert.True(Get<Component>("btnPurchase").GetType().GetProperty("Visible").GetValue(Get<Component>("btnPurchase")) is true);
+            Assert.True(Get<KryptonRibbonGroupButton>("btnPurchase").Visible);
+            Assert.True(Get<KryptonRibbonGroupButton>("btnLoadKey").Visible);
         }
 
         /// <summary>"12.34 GB (5.6%)", within what the disk may have changed since.</summary>

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Disk_Scrubber;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -49,7 +48,7 @@ namespace DiskScrubber.Tests
             if (!Program.Settings.ValidKey)
                 OnDialog<DemoNotice>(notice => Click(notice, "kryptonButton3"));
             form.Show();
-            Until(() => Field<Timer>(form, "redrawTimer").Enabled, "the end of Load");
+            Until(() => Field<System.Windows.Forms.Timer>(form, "redrawTimer").Enabled, "the end of Load");
             return form;
         }
 
@@ -76,12 +75,13 @@ namespace DiskScrubber.Tests
         public static void Click(object form, string field)
         {
             var sender = form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            var perform = sender.GetType().GetMethod("PerformClick", Type.EmptyTypes);
-            if (perform != null)
-                perform.Invoke(sender, null);
+            // a control's OnClick, as its click raises it (PerformClick ignores a control that is not
+            // yet selectable); a menu item's or ribbon button's PerformClick
+            var control = sender as Control;
+            if (control != null)
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
             else
-                sender.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(sender, new object[] { EventArgs.Empty });
+                sender.GetType().GetMethod("PerformClick", Type.EmptyTypes).Invoke(sender, null);
         }
 
         /// <summary>Pumps this thread's messages until the condition holds; fails after two minutes.</summary>
@@ -97,19 +97,30 @@ namespace DiskScrubber.Tests
             }
         }
 
-        /// <summary>When a form of type T opens on this thread (a modal dialog), acts on it once.</summary>
+        /// <summary>When a form of type T opens (a modal dialog), acts on it once, on its own thread.</summary>
         public static void OnDialog<T>(Action<T> act) where T : Form
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            new Thread(() =>
             {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog == null)
-                    return;
-                timer.Dispose();
-                act(dialog);
-            };
-            timer.Start();
+                for (var tries = 0; tries < 1200; tries++)
+                {
+                    Thread.Sleep(100);
+                    T dialog;
+                    try
+                    {
+                        dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        continue; // the open forms changed while they were read
+                    }
+                    if (dialog != null)
+                    {
+                        dialog.BeginInvoke(act, dialog);
+                        return;
+                    }
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>Closes the next Message box and gives its text.</summary>
