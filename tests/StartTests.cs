@@ -40,6 +40,13 @@ namespace DiskScrubber.Tests
             Assert.Contains(sent.Audits, a => a.EndsWith("|Startup"));
             Assert.Contains(sent.Audits, a => a.EndsWith("|Shutdown"));
             Assert.Empty(Decrypted<Statistic>(Path.Combine(data, "Stats.dat")).Audits);
+
+            // Main registered the audit of unhandled exceptions
+            var handlers = (UnhandledExceptionEventHandler)typeof(AppDomain)
+                .GetField("UnhandledException", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain);
+            foreach (var handler in handlers.GetInvocationList().Where(h => h.Method.DeclaringType == typeof(Program)))
+                handler.DynamicInvoke(AppDomain.CurrentDomain, new UnhandledExceptionEventArgs(new InvalidOperationException("lost"), false));
+            Assert.Contains(Program.Statistic.Audits, a => a.EndsWith("|Error:System.InvalidOperationException: lost"));
         }
 
         [Fact]
