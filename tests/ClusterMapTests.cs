@@ -11,17 +11,10 @@ namespace DiskScrubber.Tests
 {
     public class ClusterMapTests
     {
-        private static Drive NewDrive()
-        {
-            App.Start();
-            var row = new Drives1().Tables[0].Rows.Add(null, "/", "", "", "", "", "", "");
-            return new Drive(new DriveInfo("/"), row);
-        }
-
         [Fact]
         public void AResizeSetsTheMapSizeAndRecalculatesTheVolumeMap()
         {
-            var drive = NewDrive();
+            var drive = App.NewDrive();
             drive.GetVolumeMap();
             using (var map = new ClusterMap { Drive = drive })
             {
@@ -37,7 +30,7 @@ namespace DiskScrubber.Tests
         [Fact]
         public void CalculateClusterLocationsGivesEachCellItsUsedPercentage()
         {
-            var drive = NewDrive();
+            var drive = App.NewDrive();
             var bits = new BitArray(40);
             for (var i = 0; i < 10; i++) bits[i] = true;
             for (var i = 10; i < 15; i++) bits[i] = true;

@@ -100,18 +100,10 @@ namespace DiskScrubber.Tests
 
     public class DriveTests
     {
-        private static Drive NewDrive()
-        {
-            App.Start();
-            var table = new Drives1().Tables[0];
-            var row = table.Rows.Add(null, "/", "", "", "", "", "", "Ready to scrub");
-            return new Drive(new DriveInfo("/"), row);
-        }
-
         [Fact]
         public void CalculateSplitsTheDriveIntoUsedAndFreeAndIsReady()
         {
-            var drive = NewDrive();
+            var drive = App.NewDrive();
             drive.Calculate();
 
             Assert.Equal(100m, Math.Round(drive.UsedSpace + drive.FreeSpace + drive.WipeSpace, 6));
@@ -123,7 +115,7 @@ namespace DiskScrubber.Tests
         [Fact]
         public void WhileWipingTheStatusShowsProgressThatNeverGoesBack()
         {
-            var drive = NewDrive();
+            var drive = App.NewDrive();
             drive.WipeInfo = new WipeInfo { IsWiping = true, WipePasses = 3, CurrentWipePass = 2, WipeStartTime = DateTime.Now };
             drive.Calculate();
             Assert.Equal("Scrubbing - 33%", drive.Status);

@@ -20,7 +20,7 @@ namespace DiskScrubber.Tests
                 App.OnDialog<Disk_Scrubber.DiskScrubber>(main => main.Close());
                 App.Click(notice, "kryptonButton3");
             });
-            typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            App.Splash.SetValue(null, null);
             typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             return Path.Combine(App.Root, dataHome, "BrabeDor", "DiskScrubber");
         }
@@ -124,11 +124,10 @@ namespace DiskScrubber.Tests
         [Fact]
         public void TheSplashStaysUntilReadyAndClosesWhenAsked()
         {
-            var form = typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static);
-            form.SetValue(null, null);
+            App.Splash.SetValue(null, null);
             SplashForm.ShowSplashScreen();
-            App.Until(() => form.GetValue(null) != null, "the splash");
-            var splash = (SplashForm)form.GetValue(null);
+            App.Until(() => App.Splash.GetValue(null) != null, "the splash");
+            var splash = (SplashForm)App.Splash.GetValue(null);
 
             SplashForm.CloseForm();
 

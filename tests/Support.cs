@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Disk_Scrubber;
+using Disk_Scrubber.DriveSpace;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,6 +19,9 @@ namespace DiskScrubber.Tests
     {
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "ds-tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string ServerDir = Path.Combine(Root, "server");
+
+        /// <summary>The splash form, which ShowSplashScreen creates only while it is null.</summary>
+        public static readonly FieldInfo Splash = typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static);
 
         static App()
         {
@@ -41,15 +45,23 @@ namespace DiskScrubber.Tests
         /// <summary>Shows the splash and the main window as Main does, answering the trial notice.</summary>
         public static Disk_Scrubber.DiskScrubber OpenMain()
         {
-            typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Splash.SetValue(null, null);
             SplashForm.ShowSplashScreen();
-            Until(() => typeof(SplashForm).GetField("_splashForm", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) != null, "the splash");
+            Until(() => Splash.GetValue(null) != null, "the splash");
             var form = new Disk_Scrubber.DiskScrubber();
             if (!Program.Settings.ValidKey)
                 OnDialog<DemoNotice>(notice => Click(notice, "kryptonButton3"));
             form.Show();
             Until(() => Field<System.Windows.Forms.Timer>(form, "redrawTimer").Enabled, "the end of Load");
             return form;
+        }
+
+        /// <summary>The drive "/" with a row of its own in a fresh data folder, as LoadDrives makes it.</summary>
+        public static Drive NewDrive()
+        {
+            Start();
+            var row = new Drives1().Tables[0].Rows.Add(null, "/", "", "", "", "", "", "Ready to scrub");
+            return new Drive(new DriveInfo("/"), row);
         }
 
         public static T Field<T>(object target, string name)
