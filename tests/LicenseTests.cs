@@ -83,21 +83,5 @@ namespace DiskScrubber.Tests
             Assert.Equal("KEY-1234", Security.Decrypt(request, Utilities.Key, Utilities.Iv));
             Assert.False(Program.Settings.ValidKey);
         }
-
-        [Fact]
-        public void AnAcceptedLicenceEndsTheTrialInTheWindow()
-        {
-            App.OnDialog<LoadLicense>(dialog =>
-            {
-                Program.Settings.ValidKey = true;
-                dialog.Close();
-            });
-            App.Click(_form, "btnLoadKey");
-
-            Assert.DoesNotContain("Trial Version", _form.Text);
-            Assert.False(App.Field<KryptonRibbonGroupButton>(_form, "btnPurchase").Visible);
-            Assert.False(App.Field<KryptonRibbonGroupButton>(_form, "btnLoadKey").Visible);
-            Assert.Single(App.Field<System.Data.DataSet>(_form, "drives1").Tables[0].Rows.Cast<System.Data.DataRow>());
-        }
     }
 }

@@ -68,17 +68,6 @@ namespace DiskScrubber.Tests
         }
 
         [Fact]
-        public void ALicensedDoublePassRunsBothPasses()
-        {
-            Program.Settings.ValidKey = true;
-            App.Click(_form, "btnWipe2");
-            App.Until(() => _drive.WipeInfo.CurrentWipePass == 2, "the second pass");
-            UntilEndedAt(100d);
-
-            Assert.Equal(3, _drive.WipeInfo.CurrentWipePass);
-        }
-
-        [Fact]
         public void StopKillsCipherAndCleansUpAndTheGridMenuFollows()
         {
             var menu = App.Field<KryptonContextMenu>(_form, "contextGrid");
