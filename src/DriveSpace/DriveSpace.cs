@@ -266,7 +266,6 @@ namespace Disk_Scrubber.DriveSpace
                             try
                             {
                                 _wipeProcess.Start();
-                                _wipeProcess.BeginOutputReadLine();
                                 _wipeLastPercent = 0d;
 
                                 WipeInfo = new WipeInfo
@@ -277,6 +276,7 @@ namespace Disk_Scrubber.DriveSpace
                                                    WipeStartTime = DateTime.Now,
                                                    IsWiping = true
                                                };
+                                _wipeProcess.BeginOutputReadLine();
                             }
                             catch (Exception)
                             {
