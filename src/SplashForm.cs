@@ -68,8 +68,9 @@ namespace Disk_Scrubber
             // alive until its message loop and the wait after it finish.
             thread.Start();
             // Under Mono, libgdiplus draws text on one thread at a time: the caller builds the main
-            // window only once the splash has drawn its version text.
-            while (!_hasBeenShown)
+            // window only once the splash has drawn its version text. The form is stored after its
+            // constructor has drawn it, so waiting for the form also lets CloseForm find it.
+            while (_splashForm == null)
             {
                 Thread.Sleep(50);
             }
@@ -136,11 +137,14 @@ namespace Disk_Scrubber
             // Using it's device context, create a new GDI+ graphics context
             using (Graphics g = Graphics.FromImage(bitmap))
             {
-                string versionText = "Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(0, 5);
+                string versionText = "Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
                 g.TextRenderingHint = TextRenderingHint.AntiAlias;
                 // Opaque white text is placed at (330, 185) in bitmap pixels, since the form is
                 // sized to the bitmap.
-                g.DrawString(versionText, new Font(new FontFamily("Microsoft Sans Serif"), 9, FontStyle.Bold | FontStyle.Italic), new SolidBrush(Color.FromArgb(255, 255, 255, 255)), 330, 185);
+                using (FontFamily family = new FontFamily("Microsoft Sans Serif"))
+                using (Font font = new Font(family, 9, FontStyle.Bold | FontStyle.Italic))
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 255, 255, 255)))
+                    g.DrawString(versionText, font, brush, 330, 185);
 
                 // Get the current screen device context
                 IntPtr screenDc = APIHelp.GetDC(IntPtr.Zero);

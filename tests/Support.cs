@@ -47,7 +47,6 @@ namespace DiskScrubber.Tests
         {
             Splash.SetValue(null, null);
             SplashForm.ShowSplashScreen();
-            Until(() => Splash.GetValue(null) != null, "the splash");
             var form = new Disk_Scrubber.DiskScrubber();
             if (!Program.Settings.ValidKey)
                 OnDialog<DemoNotice>(notice => Click(notice, "kryptonButton3"));
