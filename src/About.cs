@@ -97,7 +97,7 @@ namespace Disk_Scrubber
         {
             InitializeComponent();
             // the same version text that the splash draws
-            lblVersion.Text = "Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(0, 5);
+            lblVersion.Text = "Version: " + Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace Disk_Scrubber
             AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
             Settings = UserSettings.Load();
             Statistic = Statistics.Load();
-            Statistic.ProductInfo = Assembly.GetExecutingAssembly().GetName().Version.ToString().Substring(0, 5);
+            Statistic.ProductInfo = Assembly.GetExecutingAssembly().GetName().Version.ToString(3);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             if (Settings.AutoUpdate)
