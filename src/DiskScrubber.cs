@@ -44,6 +44,9 @@ namespace Disk_Scrubber
 
             [DllImport("shell32.dll")]
             public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbSizeFileInfo, uint uFlags);                 
+
+            [DllImport("user32.dll")]
+            public static extern bool DestroyIcon(IntPtr hIcon);
         }
 
         [DllImport("kernel32.dll", EntryPoint = "GetDriveType", CharSet = CharSet.Auto)]
@@ -535,6 +538,7 @@ namespace Disk_Scrubber
                                                     Win32.SHGFI_ICON | Win32.SHGFI_LARGEICON);
 
                         pictureBox1.Image = Icon.FromHandle(shinfo.hIcon).ToBitmap();
+                        Win32.DestroyIcon(shinfo.hIcon);
                         
                         clusterMap1.Drive = selectedDrive;
                         ThreadPool.QueueUserWorkItem(delegate { selectedDrive.GetVolumeMap(); });

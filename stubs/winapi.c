@@ -4,7 +4,7 @@
  * It stands in for three things:
  *
  * - The shell (shell32 SHGetFileInfo): the drive icon is blank (transparent), 16 or 32 pixels.
- *   Under Mono an HICON is a GDI+ image, so it is made with libgdiplus.
+ *   Under Mono an HICON is a GDI+ image, so it is made with libgdiplus; user32 DestroyIcon frees it.
  * - The volume device (kernel32 CreateFile, DeviceIoControl, CloseHandle): CreateFile on
  *   "\\.\<volume>" opens the directory <volume>, and FSCTL_GET_VOLUME_BITMAP gives a bitmap of
  *   the volume's blocks, one cluster per block, from statvfs. statvfs only counts blocks, so the
@@ -44,6 +44,7 @@ struct gdiplus_startup_input { uint32_t version; void *debug_callback; int no_th
 extern int GdiplusStartup(uintptr_t *token, const struct gdiplus_startup_input *input, void *output);
 extern int GdipCreateBitmapFromScan0(int width, int height, int stride, int format,
                                      unsigned char *scan0, void **bitmap);
+extern int GdipDisposeImage(void *image);
 #define GdiplusNotInitialized 18
 #define PixelFormat32bppARGB 0x26200A
 #define SHGFI_ICON      0x100
@@ -73,6 +74,11 @@ intptr_t SHGetFileInfo(const char *path, unsigned attributes, struct shfileinfo 
         return 0;
     info->hIcon = bitmap;
     return 1;
+}
+
+int DestroyIcon(void *icon)
+{
+    return icon != NULL && GdipDisposeImage(icon) == 0;
 }
 
 /* ---- kernel32: a handle is the descriptor of the opened volume ---- */
