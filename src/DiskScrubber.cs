@@ -346,10 +346,12 @@ namespace Disk_Scrubber
         /// </summary>
         private void Timer1Tick(object sender, EventArgs e)
         {
+            // a drive that is no longer ready (its medium removed) throws on every size read
             foreach (Drive drv in this.drives)
-                drv.Calculate();
+                if (drv.DriveInfo.IsReady)
+                    drv.Calculate();
 
-            if (selectedDrive == null)
+            if (selectedDrive == null || !selectedDrive.DriveInfo.IsReady)
                 return;
 
             lblUsedSpace.Text = GetFormattedNumber(this.selectedDrive.DriveInfo.TotalSize - this.selectedDrive.DriveInfo.TotalFreeSpace) + " bytes";

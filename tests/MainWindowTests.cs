@@ -93,6 +93,20 @@ namespace DiskScrubber.Tests
         }
 
         [Fact]
+        public void TheRedrawPassesOverADriveWhoseMediumIsGone()
+        {
+            // Mono's DriveInfo for a mount point that is no longer there, as after an eject
+            var gone = (DriveInfo)typeof(DriveInfo).GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(string) }, null)
+                .Invoke(new object[] { Path.Combine(App.Root, "ejected"), "vfat" });
+            var drive = new Drive(gone, new Drives1().Tables[0].Rows.Add(null, gone.Name, "vfat", "", "", "", "Removable Disk", "Full version only"));
+            Get<System.Collections.Generic.List<Drive>>("drives").Add(drive);
+            _form.GetType().GetField("selectedDrive", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_form, drive);
+
+            App.Call(_form, "Timer1Tick", null, EventArgs.Empty);
+            Assert.Equal("Full version only", drive.Status);
+        }
+
+        [Fact]
         public void TheGridMenuFollowsTheRibbonsStartAndStop()
         {
             App.Until(() => Text("lblTotalSpace") != "0", "the first redraw");
