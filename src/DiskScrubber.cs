@@ -1037,6 +1037,7 @@ namespace Disk_Scrubber
             // btnStart
             // 
             this.btnStart.ButtonType = ComponentFactory.Krypton.Ribbon.GroupButtonType.Split;
+            this.btnStart.Enabled = false;
             this.btnStart.ImageLarge = Disk_Scrubber.Properties.Resources.Disk_Large;
             this.btnStart.ImageSmall = Disk_Scrubber.Properties.Resources.Disk_Small;
             this.btnStart.KryptonContextMenu = this.contextWipe;
@@ -1076,6 +1077,7 @@ namespace Disk_Scrubber
             // 
             // btnStop
             // 
+            this.btnStop.Enabled = false;
             this.btnStop.ImageLarge = Disk_Scrubber.Properties.Resources.Stop_Large;
             this.btnStop.ImageSmall = Disk_Scrubber.Properties.Resources.Stop_Small;
             this.btnStop.TextLine1 = "Stop";
