@@ -105,13 +105,18 @@ namespace DiskScrubber.Tests
         public void WhileWipingTheStatusShowsProgressThatNeverGoesBack()
         {
             var drive = App.NewDrive();
-            drive.WipeInfo = new WipeInfo { IsWiping = true, WipePasses = 3, CurrentWipePass = 2, WipeStartTime = DateTime.Now };
+            // started, before cipher names its first pass
+            drive.WipeInfo = new WipeInfo { IsWiping = true, WipePasses = 3, CurrentWipePass = 0, WipeStartTime = DateTime.Now };
             drive.Calculate();
-            Assert.Equal("Scrubbing - 33%", drive.Status);
+            Assert.Equal(0d, drive.WipeInfo.WipeTotalPercent);
+
+            drive.WipeInfo.CurrentWipePass = 2;
+            drive.Calculate();
+            Assert.Equal("Scrubbing - 33.33%", drive.Status);
 
             drive.WipeInfo.CurrentWipePass = 1;
             drive.Calculate();
-            Assert.Equal(33d, drive.WipeInfo.WipeTotalPercent);
+            Assert.Equal(33.33d, drive.WipeInfo.WipeTotalPercent);
         }
     }
 }

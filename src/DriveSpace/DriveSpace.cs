@@ -212,7 +212,7 @@ namespace Disk_Scrubber.DriveSpace
             if (WipeInfo.IsWiping)
             {
                 decimal wipePercentage = this.WipeSpace / (this.FreeSpace + this.WipeSpace) * 100;
-                this.WipeInfo.WipeTotalPercent = (100 / WipeInfo.WipePasses) * (WipeInfo.CurrentWipePass - 1) + (double)(wipePercentage / (decimal)WipeInfo.WipePasses);
+                this.WipeInfo.WipeTotalPercent = (100d / WipeInfo.WipePasses) * Math.Max(WipeInfo.CurrentWipePass - 1, 0) + (double)(wipePercentage / (decimal)WipeInfo.WipePasses);
                 this.WipeInfo.WipeTotalPercent = Math.Abs(Math.Round(this.WipeInfo.WipeTotalPercent, 2));
 
                 if (this.WipeInfo.WipeTotalPercent < _wipeLastPercent)
@@ -223,7 +223,8 @@ namespace Disk_Scrubber.DriveSpace
                 _wipeLastPercent = this.WipeInfo.WipeTotalPercent;
 
                 TimeSpan ts = DateTime.Now - WipeInfo.WipeStartTime;
-                this.WipeInfo.WipeETA = new TimeSpan((long)(ts.Ticks * ((100.00d - this.WipeInfo.WipeTotalPercent) / this.WipeInfo.WipeTotalPercent)));
+                if (this.WipeInfo.WipeTotalPercent > 0)
+                    this.WipeInfo.WipeETA = new TimeSpan((long)(ts.Ticks * ((100.00d - this.WipeInfo.WipeTotalPercent) / this.WipeInfo.WipeTotalPercent)));
                 if (this.WipeInfo.CurrentWipePass > 0)
                 {
                     Status = "Scrubbing - " + this.WipeInfo.WipeTotalPercent + "%";
@@ -246,6 +247,16 @@ namespace Disk_Scrubber.DriveSpace
             if (!WipeInfo.IsWiping)
             {
                 Status = "Starting Scrub";
+                _wipeLastPercent = 0d;
+
+                WipeInfo = new WipeInfo
+                               {
+                                   CurrentWipePass = 0,
+                                   WipePasses = passes,
+                                   WipeEndTime = new DateTime(),
+                                   WipeStartTime = DateTime.Now,
+                                   IsWiping = true
+                               };
                 ThreadPool.QueueUserWorkItem(
                     t =>
                         {
@@ -266,20 +277,11 @@ namespace Disk_Scrubber.DriveSpace
                             try
                             {
                                 _wipeProcess.Start();
-                                _wipeLastPercent = 0d;
-
-                                WipeInfo = new WipeInfo
-                                               {
-                                                   CurrentWipePass = 0,
-                                                   WipePasses = passes,
-                                                   WipeEndTime = new DateTime(),
-                                                   WipeStartTime = DateTime.Now,
-                                                   IsWiping = true
-                                               };
                                 _wipeProcess.BeginOutputReadLine();
                             }
                             catch (Exception)
                             {
+                                WipeInfo.IsWiping = false;
                                 new Utilities.MethodCallback(() =>
                                                                  {new Message("Error", "Your system is missing cipher.exe, please contact support support@vendor.example").ShowDialog(); }).
                                     Invoke();
