@@ -86,14 +86,13 @@ namespace Disk_Scrubber
             // = 4, so the border is 297 + 2 = 299 wide.
             gfx.DrawRectangle(_borderPen, 1, 1, gridW - (gridW % 9) + 2, gridH - (gridH % 9) + 2);
 
-            // Starts as the empty brush, which every cell uses when there is no drive or no
-            // cluster data.
-            Brush theBrush = _emptybBrush;
-
             for (int y = 0; y < _clusterHeight; y++)
             {
                 for (int x = 0; x < _clusterWidth; x++)
                 {
+                    // Starts as the empty brush, which a cell keeps when there is no drive or no
+                    // cluster data for it.
+                    Brush theBrush = _emptybBrush;
                     // Each cell is a 9-pixel square starting at (2, 2). Its fill is the 7x7
                     // interior one pixel inside, so the grid lines stay visible.
                     gfx.DrawRectangle(_gridPen, 2 + x*9, 2 + y*9, 9, 9);
@@ -126,7 +125,10 @@ namespace Disk_Scrubber
             // every paint that shows the overlay.
             if (Drive == null || Drive.IsCalculatingMap)
             {
-                if (new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator))
+                WindowsIdentity identity = WindowsIdentity.GetCurrent();
+                bool isAdmin = new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+                identity.Dispose();
+                if (isAdmin)
                 {
                     gfx.FillRectangle(_overlayBrush, 0, 0, Width, Height);
                     Size s = gfx.MeasureString(_waitingString, _waitingFont).ToSize();
