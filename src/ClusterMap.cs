@@ -23,13 +23,13 @@ namespace Disk_Scrubber
         /// <summary>
         /// Shown instead of _waitingString when the current user is not in the Administrator role.
         /// </summary>
-        private const string _sccessString = @"Must run as admin";
+        private const string _accessString = @"Must run as admin";
         // Render variables
         private readonly Pen _borderPen = new Pen(Brushes.DarkGray);
         private readonly Pen _gridPen = new Pen(Brushes.LightGray);
         private readonly Brush _lightBrush = new SolidBrush(Color.FromArgb(230, Color.Pink));
         private readonly Brush _darkBrush = new SolidBrush(Color.FromArgb(230, Color.Red));
-        private readonly Brush _emptybBrush = Brushes.White;
+        private readonly Brush _emptyBrush = Brushes.White;
         private readonly Font _waitingFont = new Font("Times New Roman", 24, FontStyle.Bold);
         private readonly Brush _waitingBrush = new SolidBrush(Color.FromArgb(250, Color.Black));
         private readonly Brush _overlayBrush = new SolidBrush(Color.FromArgb(120, Color.LightGray));
@@ -92,29 +92,29 @@ namespace Disk_Scrubber
                 {
                     // Starts as the empty brush, which a cell keeps when there is no drive or no
                     // cluster data for it.
-                    Brush theBrush = _emptybBrush;
+                    Brush theBrush = _emptyBrush;
                     // Each cell is a 9-pixel square starting at (2, 2). Its fill is the 7x7
                     // interior one pixel inside, so the grid lines stay visible.
                     gfx.DrawRectangle(_gridPen, 2 + x*9, 2 + y*9, 9, 9);
                     // The index is the row-major position y*_clusterWidth + x; for example, on a
                     // 33-wide grid the cell at x=4, y=2 reads index 70. The length check keeps
                     // cells beyond the array from reading past its end.
-                    if (Drive != null && Drive.Clusters != null && Drive.Clusters.Length > y*_clusterWidth + (x + 1) - 1)
+                    if (Drive != null && Drive.Clusters != null && Drive.Clusters.Length > y*_clusterWidth + x)
                     {
-                        var temp = Drive.Clusters[y*_clusterWidth + (x + 1) - 1];
+                        var usedPercent = Drive.Clusters[y*_clusterWidth + x];
                         // Nonzero values up to 99 paint light, values above 99 paint dark, and 0
                         // paints empty.
-                        if (temp <= 99 && temp != 0)
+                        if (usedPercent <= 99 && usedPercent != 0)
                         {
                             theBrush = _lightBrush;
                         }
-                        else if (temp > 99)
+                        else if (usedPercent > 99)
                         {
                             theBrush = _darkBrush;
                         }
                         else
                         {
-                            theBrush = _emptybBrush;
+                            theBrush = _emptyBrush;
                         }
                     }
                     gfx.FillRectangle(theBrush, 3 + x * 9, 3 + y * 9, 7, 7);
@@ -138,8 +138,8 @@ namespace Disk_Scrubber
                 else
                 {
                     gfx.FillRectangle(_overlayBrush, 0, 0, Width, Height);
-                    Size s = gfx.MeasureString(_sccessString, _waitingFont).ToSize();
-                    gfx.DrawString(_sccessString, _waitingFont, _waitingBrush,
+                    Size s = gfx.MeasureString(_accessString, _waitingFont).ToSize();
+                    gfx.DrawString(_accessString, _waitingFont, _waitingBrush,
                         Width / 2 - s.Width / 2, Height / 2 - s.Height / 2);
                 }
             }
