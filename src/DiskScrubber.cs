@@ -586,9 +586,9 @@ namespace Disk_Scrubber
         {
             uint divider = 1024;
             double kb = bytes / (double)divider;
-            double mb = kb / (double)divider;
-            double gb = mb / (double)divider;
-            double tb = gb / (double)divider;
+            double mb = kb / divider;
+            double gb = mb / divider;
+            double tb = gb / divider;
 
             if (mb < 1)
                 return Math.Round(kb, 2) + " KB";
@@ -604,10 +604,10 @@ namespace Disk_Scrubber
         {
             uint divider = 1024;
             double kb = bytes / (double)divider;
-            double mb = kb / (double)divider;
-            double gb = mb / (double)divider;
-            double tb = gb / (double)divider;
-            double percent = Math.Round(((double)bytes / (double)total * 100), 2);
+            double mb = kb / divider;
+            double gb = mb / divider;
+            double tb = gb / divider;
+            double percent = Math.Round(((double)bytes / total * 100), 2);
 
             if (mb < 1)
                 return String.Format("{0:0.00}", Math.Round(kb, 2)) + " KB (" + percent + "%)";

@@ -198,12 +198,12 @@ namespace Disk_Scrubber.DriveSpace
             long Total = DriveInfo.TotalSize;
             long Free = DriveInfo.AvailableFreeSpace;
 
-            UsedSpace = (decimal)(Total - Free) / (decimal)Total * 100;
-            FreeSpace = (decimal)Free / (decimal)Total * 100;
+            UsedSpace = (decimal)(Total - Free) / Total * 100;
+            FreeSpace = (decimal)Free / Total * 100;
 
             this.WipeSpaceBytes = this.GetTempWipeDirectorySize();
 
-            this.WipeSpace = (decimal)this.WipeSpaceBytes / (decimal)Total * 100;
+            this.WipeSpace = (decimal)this.WipeSpaceBytes / Total * 100;
 
             // subtract our WipeSpace to show the total used space of all files, but not the cipher temp files if they exist
 
@@ -212,7 +212,7 @@ namespace Disk_Scrubber.DriveSpace
             if (WipeInfo.IsWiping)
             {
                 decimal wipePercentage = this.WipeSpace / (this.FreeSpace + this.WipeSpace) * 100;
-                this.WipeInfo.WipeTotalPercent = (100d / WipeInfo.WipePasses) * Math.Max(WipeInfo.CurrentWipePass - 1, 0) + (double)(wipePercentage / (decimal)WipeInfo.WipePasses);
+                this.WipeInfo.WipeTotalPercent = (100d / WipeInfo.WipePasses) * Math.Max(WipeInfo.CurrentWipePass - 1, 0) + (double)(wipePercentage / WipeInfo.WipePasses);
                 this.WipeInfo.WipeTotalPercent = Math.Abs(Math.Round(this.WipeInfo.WipeTotalPercent, 2));
 
                 if (this.WipeInfo.WipeTotalPercent < _wipeLastPercent)
@@ -282,9 +282,7 @@ namespace Disk_Scrubber.DriveSpace
                             catch (Exception)
                             {
                                 WipeInfo.IsWiping = false;
-                                new Utilities.MethodCallback(() =>
-                                                                 {new Message("Error", "Your system is missing cipher.exe, please contact support support@vendor.example").ShowDialog(); }).
-                                    Invoke();
+                                new Message("Error", "Your system is missing cipher.exe, please contact support support@vendor.example").ShowDialog();
                             }
                         });
             }
@@ -332,7 +330,7 @@ namespace Disk_Scrubber.DriveSpace
                     {
                         if (cSum > 0)
                         {
-                            Clusters[(i / MapDensity) - 1] = (int)(((double)cSum / (double)MapDensity) * 100);
+                            Clusters[(i / MapDensity) - 1] = (int)(((double)cSum / MapDensity) * 100);
                         }
                         else
                         {
